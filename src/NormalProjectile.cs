@@ -13,7 +13,7 @@ public class NormalProjectile : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-
+        transform.position += m_direction * Time.deltaTime;
     }
 
     public void FireProjectile(GameObject launcher, GameObject target)
