@@ -134,6 +134,17 @@ public class Classroom
         }
     }
 
+    /// <summary>
+    /// Runs until a pupil has misbehaved, 30 s at the most: nobody does in quests 1 and 7.
+    /// </summary>
+    public void RunUntilMisbehaviour()
+    {
+        for (float waited = 0; Throw.CulpritName == string.Empty && waited < 30; waited += Step)
+        {
+            Run(Step);
+        }
+    }
+
     static GameObject Thing(string name, float x, float z)
     {
         GameObject thing = new GameObject(name);

@@ -27,10 +27,7 @@ public static class Program
         room.Run(1);
         PaperBallStatusC teacher = room.Player.GetComponent<PaperBallStatusC>();
         teacher.TurnPlayer();
-        for (float waited = 0; room.Throw.CulpritName == string.Empty && waited < 30; waited += Classroom.Step)
-        {
-            room.Run(Classroom.Step);
-        }
+        room.RunUntilMisbehaviour();
         room.Run(20);
         teacher.TurnBackPlayer();
         room.Run(1);

@@ -27,10 +27,7 @@ public class ClassroomTests
     {
         Classroom room = Begin(quest);
         room.Player.GetComponent<PaperBallStatusC>().TurnPlayer();
-        for (float waited = 0; room.Throw.CulpritName == string.Empty && waited < 30; waited += Classroom.Step)
-        {
-            room.Run(Classroom.Step);
-        }
+        room.RunUntilMisbehaviour();
         room.Run(after);
         return room;
     }
