@@ -126,10 +126,13 @@ public class Classroom
         for (float elapsed = 0; elapsed < seconds; elapsed += Step)
         {
             Engine.Frame(Step);
-            GameObject ball = GameObject.Find("PaperBall(Clone)");
-            if (Quest.questId == 8 && ball && !Throw.targetlvl7.GetComponent<tvHit>().TvHasFallen)
+            if (Quest.questId == 8 && !Throw.targetlvl7.GetComponent<tvHit>().TvHasFallen)
             {
-                Throw.targetlvl7.SendMessage("OnCollisionEnter", new Collision(ball));
+                GameObject ball = GameObject.Find("PaperBall(Clone)");
+                if (ball)
+                {
+                    Throw.targetlvl7.SendMessage("OnCollisionEnter", new Collision(ball));
+                }
             }
         }
     }
