@@ -27,17 +27,17 @@ public class DoorOpenLeft : MonoBehaviour
     }
 
     /// <summary>
-    /// This runs every physics step while a collider stays inside, so the door keeps shifting one
-    /// unit per step.
+    /// This runs every physics step while a collider stays inside; the open flag lets the door
+    /// shift one unit only once until the collider leaves.
     /// </summary>
     void OnTriggerStay(Collider other)
     {
-        if (transform.CompareTag("LeftDoor"))
+        if (transform.CompareTag("LeftDoor") && !leftSideDoorOpen)
         {
             leftSideDoorOpen = true;
             transform.localPosition += new Vector3(0, 1f, 0);
         }
-        if (transform.CompareTag("RightDoor"))
+        if (transform.CompareTag("RightDoor") && !rightSideDoorOpen)
         {
             rightSideDoorOpen = true;
             transform.localPosition += new Vector3(0, -1f, 0);

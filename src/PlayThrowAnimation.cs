@@ -311,8 +311,8 @@ public class PlayThrowAnimation : MonoBehaviour
     IEnumerator Throw()
     {
         // Waits a random 7 to 10 seconds before each round, so misbehaviour starts at
-        // unpredictable moments after the player turns away.
-        if (questId != 6 || questId != 9)
+        // unpredictable moments after the player turns away; quests 6 and 9 start at once.
+        if (questId != 6 && questId != 9)
         {
             yield return new WaitForSeconds(Random.Range(7f, 10f));
         }
@@ -429,7 +429,7 @@ public class PlayThrowAnimation : MonoBehaviour
             {
                 CulpritName = ModelLvlFour.transform.name;
                 print(CulpritName);
-                if (!ModelLvlThree.GetComponent<RandomANimations>().IsPunished && !Walk)
+                if (!ModelLvlFour.GetComponent<RandomANimations>().IsPunished && !Walk)
                 {
                     Walk = true;
                     // Vector3.Slerp with t = 1 returns the second vector, so this rotates the
@@ -586,7 +586,7 @@ public class PlayThrowAnimation : MonoBehaviour
         // culprit.
         if (this.GetComponent<QuestManager>().questId == 9 )
         {
-            if (!ModelLvlNine1.GetComponent<RandomANimations>().IsSitting && !ModelLvlNine1.GetComponent<RandomANimations>().IsSitting && !ModelLvlNine1.GetComponent<SWS.splineMove>().runEnd && !ModelLvlNine1.GetComponent<SWS.splineMove>().runEnd)
+            if (!ModelLvlNine1.GetComponent<RandomANimations>().IsSitting && !ModelLvlNine2.GetComponent<RandomANimations>().IsSitting && !ModelLvlNine1.GetComponent<SWS.splineMove>().runEnd && !ModelLvlNine2.GetComponent<SWS.splineMove>().runEnd)
             {
                 print(ModelLvlNine1.GetComponent<SWS.splineMove>().runEnd);
                 print(ModelLvlNine2.GetComponent<SWS.splineMove>().runEnd);
@@ -607,8 +607,8 @@ public class PlayThrowAnimation : MonoBehaviour
         }
         #endregion
         // Throw restarts itself here, so each call is one round and the coroutine keeps looping
-        // for as long as this component runs.
-        if (questId != 6 || questId != 9)
+        // for as long as this component runs; quests 6 and 9 play their one round only.
+        if (questId != 6 && questId != 9)
         {
             StartCoroutine(Throw());
             print("Calling Couroutine throw");
@@ -647,7 +647,7 @@ public class PlayThrowAnimation : MonoBehaviour
 
     /// <summary>
     /// Alternates the warning text between colorArray[0] and [1], so the array needs at least two
-    /// colours; the loop ends once the summed frame times pass time, then hides the warning and the
+    /// colours; the loop ends once the summed intervals pass time, then hides the warning and the
     /// rotate button.
     /// </summary>
     IEnumerator FlashColor(float time, float timeInterval)
@@ -658,7 +658,7 @@ public class PlayThrowAnimation : MonoBehaviour
         while (elapsedTime <= time)
         {
             warningTxt.color = colorArray[index % 2];
-            elapsedTime += Time.deltaTime;
+            elapsedTime += timeInterval;
             index++;
             yield return new WaitForSeconds(timeInterval);
         }

@@ -30,9 +30,9 @@ public class PlayerTriggerEvents : MonoBehaviour
         if (questManager.destinations > 0) {
             if (questManager.getQuestID() == 1) {
                 questManager.destinations--;
-                // Every call moves the marker to successPoints[0] only, so repeated calls keep it
-                // at the same spot while destinations counts down.
-                destination.transform.position = successPoints[0].transform.position;
+                // destinations starts at the number of success points, so each call moves the
+                // marker on to the next one, in order.
+                destination.transform.position = successPoints[successPoints.Length - 1 - questManager.destinations].transform.position;
             }
         } else {
             if (questManager.getQuestID() == 1) {

@@ -106,7 +106,7 @@ public class QuestProgress : MonoBehaviour
                     startCelebrateAnim = false;
                 }
         }
-        else
+        else if (questPrefab.GetComponent<QuestManager>().timeDeath == false)
         {
             RotCam.SetActive(false);
         }

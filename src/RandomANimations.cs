@@ -17,6 +17,7 @@ public class RandomANimations : MonoBehaviour {
 	public bool IsSitting = false;
 	public bool IsCulprit = false;
 	int questId;
+	Coroutine resume;
 	string[] animNamesForLevel2 = { "Fists_Kick_Front_Move_R", "Fists_Hit_Right", "Fists_Punch_Move_R" };
 	// Use this for initialization
 	void Start () {
@@ -53,7 +54,8 @@ public class RandomANimations : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Ignored once punished. A student following a spline is paused until TriggerExit resumes it.
+	/// Ignored once punished. A student following a spline is paused until TriggerExit resumes it;
+	/// a resume still pending from an earlier exit is called off.
 	/// </summary>
 	public void TriggerEnter(GameObject student)
 	{
@@ -69,6 +71,9 @@ public class RandomANimations : MonoBehaviour {
 
 			if (student.GetComponent<splineMove> ()) {
 				print ("HAs spline move");
+				if (resume != null) {
+					StopCoroutine (resume);
+				}
 				student.GetComponent<splineMove> ().Pause ();
 			}
 		}
@@ -90,7 +95,7 @@ public class RandomANimations : MonoBehaviour {
 		if (student.tag.Equals("Student") && student.GetComponent<splineMove>() && !student.GetComponent<RandomANimations>().IsPunished)
 		{
 			print("HAs spline move");
-			StartCoroutine(ResumeOnWayPoint(student,2.0f));
+			resume = StartCoroutine(ResumeOnWayPoint(student,2.0f));
 	
 		}
 	}

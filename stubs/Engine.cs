@@ -12,7 +12,7 @@ namespace UnityEngine
         internal static double now;
         static int frame;
 
-        class Routine
+        class Routine : Coroutine
         {
             public MonoBehaviour owner;
             public IEnumerator body;
@@ -84,11 +84,17 @@ namespace UnityEngine
             }
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator body)
         {
             Routine routine = new Routine { owner = owner, body = body };
             routines.Add(routine);
             Advance(routine);
+            return routine;
+        }
+
+        internal static void StopCoroutine(Coroutine routine)
+        {
+            routines.Remove(routine as Routine);
         }
 
         /// <summary>
@@ -137,6 +143,10 @@ namespace UnityEngine
     }
 
     public class WaitForEndOfFrame
+    {
+    }
+
+    public class Coroutine
     {
     }
 }

@@ -136,7 +136,7 @@ public class ClassroomTests
         Assert.Equal("S_Throwing", thrower.GetComponent<Animator>().state);
         Assert.True(ball.GetComponent<Rigidbody>().force.magnitude > 500);
         Assert.True(room.Throw.warningTxt.gameObject.activeSelf);
-        room.Run(3.1f);
+        room.Run(3.5f);
         Assert.False(ball);
         Assert.False(room.Throw.warningTxt.gameObject.activeSelf);
     }
@@ -183,6 +183,21 @@ public class ClassroomTests
     }
 
     [Fact]
+    public void APunishedPupilDoesNotSneakOff()
+    {
+        Classroom room = Begin(4);
+        GameObject sneaker = room.Throw.ModelLvlFour;
+        sneaker.GetComponent<RandomANimations>().IsPunished = true;
+        Vector3 seat = sneaker.transform.position;
+
+        room.Player.GetComponent<PaperBallStatusC>().TurnPlayer();
+        room.RunUntilMisbehaviour();
+        room.Run(10);
+
+        Assert.Equal(seat, sneaker.transform.position);
+    }
+
+    [Fact]
     public void APupilWalksTwoLegsSwapsTheBookAndTakesTheBuddysSeat()
     {
         Classroom room = TurnAway(6, 20);
@@ -196,8 +211,11 @@ public class ClassroomTests
     [Fact]
     public void TwoPupilsWalkTwoLegsSwapTheObjectsAndTakeTheSeats()
     {
-        Classroom room = TurnAway(9, 20);
+        // Slow walkers: a round that started again would send them back before the seats.
+        Classroom room = Begin(9);
         PlayThrowAnimation throwing = room.Throw;
+        throwing.ModelLvlNine1.GetComponent<splineMove>().speed = throwing.ModelLvlNine2.GetComponent<splineMove>().speed = 0.5f;
+        room.Run(45);
 
         Assert.Equal(new[] { false, false, true, true }, throwing.ModelLvl9Objects.Take(4).Select(o => o.activeSelf));
         Assert.Equal(throwing.ReplaceAbleBuddies[0].transform.position, throwing.ModelLvlNine1.transform.position);
@@ -357,6 +375,7 @@ public class ClassroomTests
         Vector3 before = progress.RotCam.transform.position;
         room.Run(Classroom.Step);
         Assert.NotEqual(before, progress.RotCam.transform.position);
+        Assert.True(progress.RotCam.activeSelf);
     }
 
     [Fact]

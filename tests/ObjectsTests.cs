@@ -49,7 +49,7 @@ public class ObjectsTests
     }
 
     [Fact]
-    public void ADoorSlidesWhileSomeoneStaysAndIsBackTwoSecondsAfterTheyLeave()
+    public void ADoorOpensOnceWhileSomeoneStaysAndIsBackTwoSecondsAfterTheyLeave()
     {
         GameObject door = Box("Door", "LeftDoor");
         door.AddComponent<DoorOpenLeft>();
@@ -59,13 +59,13 @@ public class ObjectsTests
 
         door.SendMessage("OnTriggerStay", pupil);
         door.SendMessage("OnTriggerStay", pupil);
-        Assert.Equal(new Vector3(1, 4, 3), door.transform.position);
+        Assert.Equal(new Vector3(1, 3, 3), door.transform.position);
         door.SendMessage("OnTriggerExit", pupil);
         for (int i = 0; i < 19; i++)
         {
             Engine.Frame(0.1f);
         }
-        Assert.Equal(new Vector3(1, 4, 3), door.transform.position);
+        Assert.Equal(new Vector3(1, 3, 3), door.transform.position);
         Engine.Frame(0.1f);
         Engine.Frame(0.1f);
 
@@ -167,20 +167,23 @@ public class ObjectsTests
     }
 
     [Fact]
-    public void PointNextCountsDownTheDestinationsThenMarksQuest1Done()
+    public void PointNextMovesTheMarkerAlongTheSuccessPointsThenMarksQuest1Done()
     {
         QuestManager quest = Quest(1);
-        quest.destinations = 1;
+        quest.destinations = 2;
         PlayerTriggerEvents events = quest.gameObject.AddComponent<PlayerTriggerEvents>();
         events.destination = new GameObject("Marker");
-        events.successPoints = new[] { new GameObject("Success").transform };
+        events.successPoints = new[] { new GameObject("Success0").transform, new GameObject("Success1").transform };
         events.successPoints[0].position = new Vector3(3, 0, 4);
+        events.successPoints[1].position = new Vector3(6, 0, 8);
         Engine.Frame(0.1f);
 
         events.pointNext();
+        Assert.Equal(new Vector3(3, 0, 4), events.destination.transform.position);
+        events.pointNext();
         Engine.Frame(0.1f);
         Assert.Equal(0, quest.destinations);
-        Assert.Equal(new Vector3(3, 0, 4), events.destination.transform.position);
+        Assert.Equal(new Vector3(6, 0, 8), events.destination.transform.position);
         Assert.False(quest.celebrate);
 
         events.pointNext();
