@@ -12,7 +12,7 @@ public class PaperBallStatusC : MonoBehaviour
     private GameObject m_GameManager;
     public AnimationClip[] Clips180Turn;
     public GameObject[] PlayerModel;
-    private SkinnedMeshRenderer renderrr;
+    private SkinnedMeshRenderer modelRenderer;
     private Animator playerAnim;
     public Camera[] camerafps;
 
@@ -30,7 +30,7 @@ public class PaperBallStatusC : MonoBehaviour
     void Start()
     {
         m_GameManager = GetComponent<Manager>().gameManager;
-        renderrr = m_GameManager.GetComponent<PlayThrowAnimation>().Models[0].transform.GetChild(0).GetComponent<SkinnedMeshRenderer>();
+        modelRenderer = m_GameManager.GetComponent<PlayThrowAnimation>().Models[0].transform.GetChild(0).GetComponent<SkinnedMeshRenderer>();
 
         // gameplay.count picks both this animator and the camera used in Update, so it must be a
         // valid index into PlayerModel and camerafps.
