@@ -244,7 +244,7 @@ public class PaperBallStatusC : MonoBehaviour
         {
 
             elapsedTime += Time.deltaTime;
-            transform.rotation = Quaternion.Euler(Vector3.Slerp(transform.rotation.eulerAngles, new Vector3(0, 0, 0), (elapsedTime / time)));
+            transform.rotation = Quaternion.Euler(Vector3.Slerp(transform.rotation.eulerAngles, Vector3.zero, (elapsedTime / time)));
             yield return new WaitForEndOfFrame();
         }
 

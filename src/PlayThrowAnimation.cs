@@ -371,7 +371,7 @@ public class PlayThrowAnimation : MonoBehaviour
                 {
                     ball.GetComponent<Rigidbody>().AddForce(Vector3.up * 85);
                     ball.GetComponent<Rigidbody>().AddForce(Vector3.right * 300);
-                    Models[rand].transform.rotation = new Quaternion(0, 0, 0, 1);
+                    Models[rand].transform.rotation = Quaternion.identity;
 
                 }
 
@@ -491,7 +491,7 @@ public class PlayThrowAnimation : MonoBehaviour
                 {
                     ball.GetComponent<Rigidbody>().AddForce(Vector3.up * 85);
                     ball.GetComponent<Rigidbody>().AddForce(Vector3.right * 300);
-                    ModelLvlFive[rand].transform.rotation = new Quaternion(0, 0, 0, 1);
+                    ModelLvlFive[rand].transform.rotation = Quaternion.identity;
 
                 }
 
@@ -570,7 +570,7 @@ public class PlayThrowAnimation : MonoBehaviour
                 {
                     ball.GetComponent<Rigidbody>().AddForce(Vector3.up * 130);
                     ball.GetComponent<Rigidbody>().AddForce(Vector3.right * 120);
-                    lvl8Culprits[rand].transform.rotation = new Quaternion(0, 0, 0, 1);
+                    lvl8Culprits[rand].transform.rotation = Quaternion.identity;
 
                 }
 
