@@ -527,7 +527,7 @@ public class PlayThrowAnimation : MonoBehaviour
             }
         }
 
-        #region LVL7
+        #region LVL8
         // Level 8 stops throwing once the TV has fallen; its balls aim at targetlvl7 rather than
         // target.
         if (!Player.GetComponent<PaperBallStatusC>().seeing && this.GetComponent<QuestManager>().questId == 8 && !targetlvl7.GetComponent<tvHit>().TvHasFallen)
