@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The classroom jobs, run through the scripts as the example's scene joins them.
+/// What the classroom does, run through the scripts as the example's scene joins them.
 /// </summary>
 public class ClassroomTests
 {
